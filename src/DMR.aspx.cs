@@ -885,6 +885,33 @@ public partial class Default2 : System.Web.UI.Page
         }
     }
 
+    string cmdStr;
+    string flag_grid;
+    DataSet dsSEL = new DataSet();
+
+    protected void SaveButton_Click(object sender, EventArgs e)
+    {
+        Save_Click(sender, e);
+    }
+
+    private void update_data(int tab)
+    {
+        string action = (rbList.Checked == true ? "LIST" : "UPDATE");
+        cmdStr = "UPDATE DMR_TABLE SET " + dlib.encode(xdDMR.TABLE_MASTER_NAME) + "='" + SqlText(name.Text) + "'," + dlib.encode(xdDMR.TABLE_MASTER_CATEGORY) + "='" + SqlText(category.SelectedValue) + "'," + dlib.encode(xdDMR.TABLE_MASTER_DESCRIPTION) + "='" + SqlText(description.Text) + "'," + dlib.encode(xdDMR.TABLE_MASTER_UPDATE_GROUPING) + "='" + SqlText(update_grouping.Text) + "'," + dlib.encode(xdDMR.TABLE_MASTER_TYPE_OF_ACTION) + "='" + action + "' WHERE " + dlib.encode("TABLE_MASTER_NO") + "=" + tab;
+        lblMessage.Text = (dlib.RunSQLCommand(cmdStr) ? "The DMR has been saved" : "The DMR could not be saved");
+        ViewState["type"] = action;
+    }
+
+    private string Return_tableno(string tab)
+    {
+        return dlib.ReturnDataRow("SELECT " + dlib.encode("TABLE_MASTER_ID") + " FROM " + dlib.encode("DMR_TABLE") + " WHERE " + dlib.encode("TABLE_MASTER_NO") + "=" + Convert.ToInt32(tab))[0].ToString();
+    }
+
+    private string Return_primary_key(int TableMasterNo)
+    {
+        return dlib.ReturnDataRow("SELECT " + dlib.encode("PRIMARY_KEY") + " FROM " + dlib.encode("DMR_TABLE") + " WHERE " + dlib.encode("TABLE_MASTER_NO") + "=" + TableMasterNo)[0].ToString();
+    }
+
     private static string SqlText(object value)
     {
         return Convert.ToString(value).Replace("'", "''");

@@ -523,6 +523,25 @@ public partial class Default2 {
     /// To modify move field declaration from designer file to code-behind file.
     /// </remarks>
     protected global::System.Web.UI.WebControls.Wizard wz_DMR;
+    
+    /// <summary>
+    /// cmbOperator control: the operators of the chosen column.
+    /// </summary>
+    protected global::System.Web.UI.WebControls.DropDownList cmbOperator;
+    
+    /// <summary>
+    /// Label1 control: the grouping's operators.
+    /// </summary>
+    protected global::System.Web.UI.WebControls.Label Label1;
+    
+    /// <summary>
+    /// Master property, as &lt;%@ MasterType %&gt; generates it.
+    /// </summary>
+    public new app_frame Master {
+        get {
+            return ((app_frame)(base.Master));
+        }
+    }
 }
 
 #pragma warning restore 1591

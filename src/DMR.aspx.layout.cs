@@ -5,7 +5,7 @@ using System.Web.UI.WebControls;
 
 namespace ASP
 {
-    public class dmr_aspx : global::Default2
+    public class dmr_aspx : global::Default2, System.Web.SessionState.IRequiresSessionState
     {
         public dmr_aspx()
         {
@@ -73,15 +73,15 @@ namespace ASP
         {
             IParserAccessor parent = container;
 
-            Button cancel = new Button { ID = "btCancel", Text = "Cancel", CssClass = "defaultFont" };
-            cancel.Click += wz_DMR_CancelButtonClick;
-            parent.AddParsedSubObject(cancel);
+            btCancel = new Button { ID = "btCancel", Text = "Cancel", CssClass = "defaultFont" };
+            btCancel.Click += wz_DMR_CancelButtonClick;
+            parent.AddParsedSubObject(btCancel);
 
-            Button save = new Button { ID = "btSave", Text = "Save", CssClass = "defaultFont" };
-            save.Click += Save_Click;
-            parent.AddParsedSubObject(save);
+            btSave = new Button { ID = "btSave", Text = "Save", CssClass = "defaultFont" };
+            btSave.Click += Save_Click;
+            parent.AddParsedSubObject(btSave);
 
-            Button next = new Button
+            StartNextButton = new Button
             {
                 ID = "StartNextButton",
                 CommandName = "MoveNext",
@@ -90,25 +90,25 @@ namespace ASP
                 CausesValidation = true,
                 OnClientClick = "javascript:return validateFields();"
             };
-            parent.AddParsedSubObject(next);
+            parent.AddParsedSubObject(StartNextButton);
         }
 
         private void BuildStepNavigation(Control container)
         {
             IParserAccessor parent = container;
 
-            Button previous = new Button { ID = "StepPreviousButton", CausesValidation = false, CommandName = "MovePrevious", Text = "Previous" };
-            parent.AddParsedSubObject(previous);
+            StepPreviousButton = new Button { ID = "StepPreviousButton", CausesValidation = false, CommandName = "MovePrevious", Text = "Previous" };
+            parent.AddParsedSubObject(StepPreviousButton);
 
-            Button save = new Button { ID = "SaveButton", CommandName = "Save", Text = "Save" };
-            save.Click += SaveButton_Click;
-            parent.AddParsedSubObject(save);
+            SaveButton = new Button { ID = "SaveButton", CommandName = "Save", Text = "Save" };
+            SaveButton.Click += SaveButton_Click;
+            parent.AddParsedSubObject(SaveButton);
 
-            Button cancel = new Button { ID = "CancelButton", CausesValidation = false, CommandName = "Cancel", Text = "Cancel" };
-            parent.AddParsedSubObject(cancel);
+            CancelButton = new Button { ID = "CancelButton", CausesValidation = false, CommandName = "Cancel", Text = "Cancel" };
+            parent.AddParsedSubObject(CancelButton);
 
-            Button next = new Button { ID = "StepNextButton", CommandName = "MoveNext", Text = "Next" };
-            parent.AddParsedSubObject(next);
+            StepNextButton = new Button { ID = "StepNextButton", CommandName = "MoveNext", Text = "Next" };
+            parent.AddParsedSubObject(StepNextButton);
         }
 
         private WizardStep BuildStep1()
@@ -371,6 +371,9 @@ namespace ASP
 
             cmbCondition = new DropDownList { ID = "cmbCondition", CssClass = "controlFont", Width = Unit.Pixel(128), Height = Unit.Pixel(20) };
             parent.AddParsedSubObject(cmbCondition);
+
+            cmbOperator = new DropDownList { ID = "cmbOperator", CssClass = "controlFont", Width = Unit.Pixel(128), Height = Unit.Pixel(20) };
+            parent.AddParsedSubObject(cmbOperator);
             AddHtml(parent, "</td><td style=\"width: 128px; height: 20px;\">");
 
             cmbValue = new DropDownList { ID = "cmbValue", CssClass = "controlFont", Width = Unit.Pixel(128), Height = Unit.Pixel(20) };
@@ -464,6 +467,9 @@ namespace ASP
                 CssClass = "controlFont"
             };
             parent.AddParsedSubObject(LblConstMsg);
+
+            Label1 = new Label { ID = "Label1", CssClass = "controlFont" };
+            parent.AddParsedSubObject(Label1);
 
             lblmsgconst = new Label
             {

@@ -12,155 +12,117 @@ namespace ASP
 {
     public partial class app_frame_help : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
     {
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.Label", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.Label lbl_message;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.Literal", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.Literal imgliteral;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.HiddenField", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.HiddenField hfRequestURL;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.TextBox", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.TextBox p_format_masks_name;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.RequiredFieldValidator", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator1;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.RequiredFieldValidator", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator2;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("AjaxControlToolkit.ValidatorCalloutExtender", "2.0.0.0")]
         protected global::AjaxControlToolkit.ValidatorCalloutExtender ValidatorCalloutExtender1;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("AjaxControlToolkit.ValidatorCalloutExtender", "2.0.0.0")]
         protected global::AjaxControlToolkit.ValidatorCalloutExtender ValidatorCalloutExtender2;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.HiddenField", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.HiddenField p_format_masks_af_row_id;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.HiddenField", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.HiddenField p_format_masks_owner_id;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.DropDownList", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.DropDownList p_format_masks_type;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.Label", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.Label lbl_space_1;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.TextBox", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.TextBox p_format_masks_mask_string;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.Label", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.Label lbl_space_2;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.TextBox", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.TextBox p_format_masks_tooltip_message;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.DropDownList", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.DropDownList p_format_masks_owner_id_dd;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.TextBox", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.TextBox txt_p_format_masks_owner_id;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.HtmlControls.HtmlTableCell", "2.0.0.0")]
         protected global::System.Web.UI.HtmlControls.HtmlTableCell tdownerid;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.DropDownList", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.DropDownList p_format_masks_message_validator_tip;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.DropDownList", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.DropDownList p_format_masks_is_valid_empty;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.TextBox", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.TextBox p_format_masks_empty_value_message;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.TextBox", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.TextBox p_format_masks_empty_value_blurred_message;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.TextBox", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.TextBox p_format_masks_maximum_value;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.TextBox", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.TextBox p_format_masks_maximum_value_message;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.TextBox", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.TextBox p_format_masks_maximum_value_blurred_message;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.TextBox", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.TextBox p_format_masks_minimum_value;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.TextBox", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.TextBox p_format_masks_minimum_value_message;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.TextBox", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.TextBox p_format_masks_minimum_value_blurred_message;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.TextBox", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.TextBox p_format_masks_invalid_value_message;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.TextBox", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.TextBox p_format_masks_invalid_value_blurred_message;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.DropDownList", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.DropDownList p_format_masks_clear_mask_blur;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.HtmlControls.HtmlInputSubmit", "2.0.0.0")]
         protected global::System.Web.UI.HtmlControls.HtmlInputSubmit btnSave;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.HtmlControls.HtmlInputSubmit", "2.0.0.0")]
         protected global::System.Web.UI.HtmlControls.HtmlInputSubmit btnUpdate;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.HtmlControls.HtmlInputButton", "2.0.0.0")]
         protected global::System.Web.UI.HtmlControls.HtmlInputButton btnReset;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.HiddenField", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.HiddenField p_format_masks_validation_expression;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.WebControls.HiddenField", "2.0.0.0")]
         protected global::System.Web.UI.WebControls.HiddenField p_format_masks_prompt_character;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.HtmlControls.HtmlTable", "2.0.0.0")]
         protected global::System.Web.UI.HtmlControls.HtmlTable tblmain;
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.UI.HtmlControls.HtmlForm", "2.0.0.0")]
         private global::System.Web.UI.HtmlControls.HtmlForm frmObj;
 
