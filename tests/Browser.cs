@@ -116,6 +116,14 @@ namespace MaxBlox.Tests
             return (Tag(id) ?? "").Contains("disabled=");
         }
 
+        /// <summary>The selected value of a drop-down list (its first option when none is marked).</summary>
+        public string Selected(string id)
+        {
+            var options = Regex.Match(Html, "<select[^>]*id=\"([^\"]*_)?" + id + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[2].Value;
+            var chosen = Regex.Match(options, "<option[^>]*selected=[^>]*>");
+            return Attr(chosen.Success ? chosen.Value : Regex.Match(options, "<option[^>]*>").Value, "value");
+        }
+
         /// <summary>The options (value, text) of a drop-down list.</summary>
         public List<(string Value, string Text)> Options(string id)
         {

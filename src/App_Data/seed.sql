@@ -28,7 +28,7 @@ INSERT INTO sy_pg_ctr VALUES ('0f00000000000101', '0c000000000000b1', 'msg_id', 
  ('0f00000000000104', '0c000000000000b1', 'msg_language', 'Language', NULL, 'false', 4),
  ('0f00000000000105', '0c000000000000b1', 'owner_id', 'Owner', '92', 'true', 5),
  ('0f00000000000201', '0c000000000000b2', 'name', 'Name', NULL, 'true', 1),
- ('0f00000000000202', '0c000000000000b2', 'type', 'Type', NULL, 'false', 2),
+ ('0f00000000000202', '0c000000000000b2', 'type', 'Type', NULL, 'true', 2),
  ('0f00000000000203', '0c000000000000b2', 'mask_string', 'Mask', NULL, 'false', 3),
  ('0f00000000000204', '0c000000000000b2', 'tooltip_message', 'Tooltip Message', NULL, 'false', 4),
  ('0f00000000000205', '0c000000000000b2', 'message_validator_tip', 'Message Validator Tip', NULL, 'false', 5),
@@ -68,7 +68,7 @@ INSERT INTO my_message VALUES ('e000000000001000', '1000', 'Welcome', 'Welcome t
  ('e000000000001001', '1001', 'Maintenance', 'The system is down on Sunday.', NULL, 'e51e0327224a2eb9');
 INSERT INTO sy_format_masks (af_row_id, name, type, mask_string, tooltip_message, message_validator_tip, is_valid_empty, clear_mask_blur, prompt_character, owner_id) VALUES
  ('f000000000000001', 'Phone', 'Number', '999-999-9999', 'A phone number', 'True', 'False', 'True', '_', 'a11ce00000000001'),
- ('f000000000000002', 'Birth date', 'Date', '99/99/9999', 'A date', 'False', 'True', 'False', '_', 'e51e0327224a2eb9');
+ ('f000000000000002', 'Birth date', 'Date', '99/99/9999', 'Day &amp; month', 'False', 'True', 'False', '_', 'e51e0327224a2eb9');
 INSERT INTO sy_dmr VALUES ('0700000000000001', '0b000000000000a1', 'Old messages', 'Messages before 1001', NULL, 'LIST', 'e51e0327224a2eb9');
 
 INSERT INTO DMR_TABLE (TABLE_MASTER_NO, TABLE_MASTER_ID, TABLE_ID, PRIMARY_KEY) VALUES (1, 'my_message', 1, 'af_row_id'), (2, 'sy_format_masks', 2, 'af_row_id');
