@@ -79,8 +79,9 @@ INSERT INTO DMR_OPERATION2 VALUES ('', '=', 'Equal To', 1, 2), ('', '>', 'Greate
 INSERT INTO DMR_PICKLIST_MANUAL VALUES (1, 1, 1, NULL);
 
 INSERT INTO af_format_masks (af_row_id, format_masks_name, format_masks_type, format_masks_tooltip_message, format_masks_message_validator_tip, format_masks_is_valid_empty, format_masks_clear_mask_blur, format_masks_validation_expression, owner_id) VALUES
- (1, 'Zip code', 'Number', 'A zip code', 'True', 'False', 'True', '^[0-9]{5}$', 'org1');
-INSERT INTO af_app VALUES ('app1', '/maxblox');
+ (1, 'Zip code', 'Number', 'A zip code', 'True', 'False', 'True', '^[0-9]{5}$', 'org1'),
+ (2, 'Phone number', 'Number', 'A phone number', 'False', 'False', 'True', NULL, 'usr1');
+INSERT INTO af_app VALUES ('', '--Select--'), ('app1', '/maxblox');
 INSERT INTO af_organization VALUES ('org1');
 INSERT INTO af_user VALUES ('usr1');
-INSERT INTO af_object VALUES ('Org: ', 'Organization'), ('Person: ', 'Person');
+INSERT INTO af_object VALUES ('--Select--', '--Select an owner--'), ('Org: ', 'Organization'), ('Person: ', 'Person');

@@ -106,8 +106,25 @@ public partial class formatmasks : app_frame_help
                 DB.closeConnection();
                 return;
             }
+            store_page_info("insert into af_format_masks (" + string.Join(",", page_columns) + ",owner_id) values ('" + string.Join("','", page_values().Select(v => v.Replace("'", "''"))) + "','" + p_format_masks_owner_id_dd.SelectedValue.Replace("'", "''") + "')");
         }
     }
+
+    private readonly string[] page_columns = { "format_masks_name", "format_masks_type", "format_masks_tooltip_message", "format_masks_message_validator_tip", "format_masks_is_valid_empty", "format_masks_empty_value_message", "format_masks_empty_value_blurred_message", "format_masks_maximum_value", "format_masks_maximum_value_message", "format_masks_maximum_value_blurred_message", "format_masks_minimum_value", "format_masks_minimum_value_message", "format_masks_minimum_value_blurred_message", "format_masks_invalid_value_message", "format_masks_invalid_value_blurred_message", "format_masks_clear_mask_blur", "format_masks_validation_expression" };
+
+    private string[] page_values()
+    {
+        return new string[] { p_format_masks_name.Text, p_format_masks_type.SelectedValue, p_format_masks_tooltip_message.Text, p_format_masks_message_validator_tip.SelectedValue, p_format_masks_is_valid_empty.SelectedValue, p_format_masks_empty_value_message.Text, p_format_masks_empty_value_blurred_message.Text, p_format_masks_maximum_value.Text, p_format_masks_maximum_value_message.Text, p_format_masks_maximum_value_blurred_message.Text, p_format_masks_minimum_value.Text, p_format_masks_minimum_value_message.Text, p_format_masks_minimum_value_blurred_message.Text, p_format_masks_invalid_value_message.Text, p_format_masks_invalid_value_blurred_message.Text, p_format_masks_clear_mask_blur.SelectedValue, p_format_masks_validation_expression.Value };
+    }
+
+    private void store_page_info(string sql)
+    {
+        DB.getDataReader(sql).Close();
+        DB.closeConnection();
+        lbl_message.Text = "The format mask has been saved.";
+        lbl_message.BackColor = System.Drawing.Color.LightBlue;
+    }
+
     protected void btnUpdate_ServerClick(object sender, EventArgs e)
     {
         if (p_format_masks_name.Text.Replace(" ", "") == "")
@@ -119,6 +136,8 @@ public partial class formatmasks : app_frame_help
             DB.closeConnection();
             return;
         }
+        string[] values = page_values();
+        store_page_info("update af_format_masks set " + string.Join(",", page_columns.Select((column, i) => column + "='" + values[i].Replace("'", "''") + "'")) + " where af_row_id = " + long.Parse(p_format_masks_af_row_id.Value));
     }
 
     protected void btnreset_ServerClick(object sender, EventArgs e)

@@ -36,7 +36,7 @@ namespace ASP
         {
             IParserAccessor parser = container;
             parser.AddParsedSubObject(new LiteralControl("<table width=\"100%\" border=\"0\" cellpadding=\"0\" cellspacing=\"0\"><tr><td>"));
-            lbl_message = new Label { ID = "lbl_message", CssClass = "controlfont" };
+            lbl_message = new Label { ID = "lbl_message", CssClass = "controlfont", EnableViewState = false };
             parser.AddParsedSubObject(lbl_message);
             parser.AddParsedSubObject(new LiteralControl("</td></tr><tr><td>"));
             parser.AddParsedSubObject(BuildMainTable());
