@@ -45,6 +45,11 @@ public partial class Default2 : System.Web.UI.Page
         StartNextButton.Attributes["onmouseover"] = "this.style.backgroundImage='url(gfx/blg_button_dark.gif)'";
         StartNextButton.Attributes["onmouseout"] = "this.style.backgroundImage='url(gfx/blg_button.gif)'";
         name.Attributes["onkeydown"] = "return keydown();";
+        if (!IsPostBack)
+        {
+            getSelectTable(ref select_table);
+            getCategory(ref category);
+        }
 
     }
 
@@ -228,7 +233,18 @@ public partial class Default2 : System.Web.UI.Page
         {
             SaveButton.Visible = true;
             StepPreviousButton.Visible = true;
+            ViewState["tab"] = select_table.SelectedValue;
+            getColumns(ref Column_Name);
         }
+    }
+
+    protected void getColumns(ref DropDownList drp)
+    {
+        drp.DataSource = dlib.ReturnDataSet("SELECT " + dlib.encode("COLUMN_NO") + "," + dlib.encode("COLUMN_NAME") + " FROM " + dlib.encode("DMR_TABLE_COLUMN") + " WHERE " + dlib.encode("TABLE_MASTER_NO") + "=" + Convert.ToInt32(ViewState["tab"]) + " ORDER BY " + dlib.encode("COLUMN_NAME") + " ");
+        drp.DataTextField = dlib.decode("COLUMN_NAME");
+        drp.DataValueField = dlib.decode("COLUMN_NO");
+        drp.DataBind();
+        drp.Items.Insert(0, new ListItem("Select", "0"));
     }
 
     protected void wz_DMR_NextButtonClick(object sender, WizardNavigationEventArgs e)

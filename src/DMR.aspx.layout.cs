@@ -17,6 +17,8 @@ namespace ASP
             base.FrameworkInitialize();
             MasterPageFile = "~/app-frame.master";
             Title = "Untitled Page";
+            // Mono validates a radio group that was posted without a choice as a forged event
+            EnableEventValidation = false;
             AddContentTemplate("ContentPlaceHolder3", new CompiledTemplateBuilder(BuildContent));
         }
 

@@ -9,9 +9,15 @@ namespace MaxBlox.Tests
     {
         static readonly string File = Path.Combine(AppContext.BaseDirectory, "../../../../src/App_Data/maxblox.db");
 
-        public static string Scalar(string sql)
+        /// <summary>Runs a statement: rows a test needs that no page writes.</summary>
+        public static void Run(string sql)
         {
-            using (var db = new SqliteConnection("Data Source=" + File + ";Mode=ReadOnly"))
+            Scalar(sql, "ReadWrite");
+        }
+
+        public static string Scalar(string sql, string mode = "ReadOnly")
+        {
+            using (var db = new SqliteConnection("Data Source=" + File + ";Mode=" + mode))
             {
                 db.Open();
                 var cmd = db.CreateCommand();

@@ -74,9 +74,8 @@ INSERT INTO sy_dmr VALUES ('0700000000000001', '0b000000000000a1', 'Old messages
 INSERT INTO DMR_TABLE (TABLE_MASTER_NO, TABLE_MASTER_ID, TABLE_ID, PRIMARY_KEY) VALUES (1, 'my_message', 1, 'af_row_id'), (2, 'sy_format_masks', 2, 'af_row_id');
 INSERT INTO DMR_CATEGORY VALUES (1, 'Messages'), (2, 'Masks');
 INSERT INTO DMR_TABLE_COLUMN VALUES (1, 1, 'msg_title', 1), (2, 1, 'msg_id', 2), (3, 2, 'name', 1);
-INSERT INTO DMR_OPERATION1 VALUES ('', '=', 'Equal To', 1, 1), ('', '<>', 'Not Equal To', 2, 1);
-INSERT INTO DMR_OPERATION2 VALUES ('', '=', 'Equal To', 1, 2), ('', '>', 'Greater Than', 2, 2), ('', '<', 'Less Than', 3, 2);
-INSERT INTO DMR_PICKLIST_MANUAL VALUES (1, 1, 1, NULL);
+INSERT INTO DMR_OPERATION1 VALUES ('', '1', 'Equal To', 1, 1), ('', '2', 'Not Equal To', 2, 1);
+INSERT INTO DMR_OPERATION2 VALUES ('', '1', 'Equal To', 1, 2), ('', '3', 'Greater Than', 2, 2), ('', '4', 'Less Than', 3, 2);
 
 INSERT INTO af_format_masks (af_row_id, format_masks_name, format_masks_type, format_masks_tooltip_message, format_masks_message_validator_tip, format_masks_is_valid_empty, format_masks_clear_mask_blur, format_masks_validation_expression, owner_id) VALUES
  (1, 'Zip code', 'Number', 'A zip code', 'True', 'False', 'True', '^[0-9]{5}$', 'org1'),
