@@ -44,7 +44,7 @@ namespace ASP
 
         private Wizard BuildWizard()
         {
-            wz_DMR = new Wizard();
+            wz_DMR = new SideBarWizard();
             wz_DMR.StartNavigationTemplate = new CompiledTemplateBuilder(BuildStartNavigation);
             wz_DMR.StepNavigationTemplate = new CompiledTemplateBuilder(BuildStepNavigation);
             wz_DMR.ID = "wz_DMR";
@@ -542,6 +542,24 @@ namespace ASP
             Step5 = new WizardStep { ID = "Step5", StepType = WizardStepType.Finish, Title = "DELETE" };
             AddHtml(Step5, "Delete Radio Option");
             return Step5;
+        }
+
+        // Mono's Wizard rebuilds its children at every DisplaySideBar assignment, the button being
+        // pressed among them, and not when the value comes back from view state; ASP.NET does the reverse.
+        private class SideBarWizard : Wizard
+        {
+            public override bool DisplaySideBar
+            {
+                get { return base.DisplaySideBar; }
+                set { if (value != base.DisplaySideBar) base.DisplaySideBar = value; }
+            }
+
+            protected override void LoadViewState(object savedState)
+            {
+                base.LoadViewState(savedState);
+                if (!DisplaySideBar)
+                    base.DisplaySideBar = false;
+            }
         }
 
         private static void StyleGrid(GridView grid)

@@ -124,6 +124,13 @@ namespace MaxBlox.Tests
             return Attr(chosen.Success ? chosen.Value : Regex.Match(options, "<option[^>]*>").Value, "value");
         }
 
+        /// <summary>The text of a table (cells joined by "|"), "" when the page has no such table.</summary>
+        public string Table(string id)
+        {
+            string table = Regex.Match(Html, "<table[^>]*id=\"([^\"]*_)?" + id + "\".*?</table>", RegexOptions.Singleline).Value;
+            return WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(table, "</t[dh]>", "|"), "<[^>]*>|\\s+", ""));
+        }
+
         /// <summary>The options (value, text) of a drop-down list.</summary>
         public List<(string Value, string Text)> Options(string id)
         {

@@ -454,7 +454,7 @@ public partial class Default2 : System.Web.UI.Page, IRequiresSessionState
             {
                 if (securityquery.Trim() != "")
                 {
-                    sql = sql.Replace("order by", "where " + securityquery + " order by");
+                    sql = sql.Replace("order by", (sql.Contains(" where ") ? "and " : "where ") + securityquery + " order by");
                 }
 
             }
