@@ -19,7 +19,7 @@ namespace MaxBlox.Tests
         public void OpensWithThePageSetHeadingAndTheTablesTheUserMayRead()
         {
             var alice = Browser.SignedIn("alice", Page);
-            Assert.Contains("<img src = Images/pageset.gif style='vertical-align:middle;'></img>&nbsp;&nbsp;<span style='vertical-align:bottom;'>Data Manipulation Rules</span>", alice.Html);
+            Assert.Contains("<img src = /Images/pageset.gif style='vertical-align:middle;'></img>&nbsp;&nbsp;<span style='vertical-align:bottom;'>Data Manipulation Rules</span>", alice.Html);
             Assert.Equal(new List<(string, string)> { ("", "--Select a Table--"), ("0b000000000000a3", "Data Manipulation Rules"), ("0b000000000000a2", "Format Masks"), ("0b000000000000a1", "System Messages") }, alice.Options("select_table"));
 
             var admin = Browser.SignedIn("admin", Page);

@@ -75,7 +75,7 @@ namespace MaxBlox.Tests
         {
             var browser = Browser.SignedIn("alice", Page + "?i=1&VMODE=1");
             Assert.Contains("lbl_space_1\" class=\"aspNetDisabled\"><br /></span>", browser.Html);
-            Assert.Contains("<img src =Images/default_icon.gif>", browser.Html);
+            Assert.Contains("<img src =/Images/default_icon.gif>", browser.Html);
             Assert.Equal("Zip code", browser.Value("p_format_masks_name"));
             Assert.True(browser.IsDisabled("p_format_masks_name"));
         }

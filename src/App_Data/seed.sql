@@ -14,10 +14,10 @@ INSERT INTO sy_obj VALUES ('0b000000000000a1', 'message', 'System Messages', 'my
  ('0b000000000000a2', 'format_masks', 'Format Masks', 'sy_format_masks', 'e51e0327224a2eb9'),
  ('0b000000000000a3', 'data_manipulation_rule', 'Data Manipulation Rules', 'sy_dmr', 'e51e0327224a2eb9'),
  ('0b000000000000a4', 'pageset', 'Page Sets', 'sy_pgs', 'e51e0327224a2eb9');
-INSERT INTO sy_pgs VALUES ('0e00000000000001', 'ps_message', 'System Messages', 'Images/pageset.gif', 'e51e0327224a2eb9'),
- ('0e00000000000002', 'format_masks', 'Format Masks', 'Images/pageset.gif', 'e51e0327224a2eb9'),
- ('0e00000000000003', 'data_manipulation_rule', 'Data Manipulation Rules', 'Images/pageset.gif', 'e51e0327224a2eb9'),
- ('0e00000000000004', 'ps_pageset', 'Page Sets', 'Images/pageset.gif', 'e51e0327224a2eb9');
+INSERT INTO sy_pgs VALUES ('0e00000000000001', 'ps_message', 'System Messages', '/Images/pageset.gif', 'e51e0327224a2eb9'),
+ ('0e00000000000002', 'format_masks', 'Format Masks', '/Images/pageset.gif', 'e51e0327224a2eb9'),
+ ('0e00000000000003', 'data_manipulation_rule', 'Data Manipulation Rules', '/Images/pageset.gif', 'e51e0327224a2eb9'),
+ ('0e00000000000004', 'ps_pageset', 'Page Sets', '/Images/pageset.gif', 'e51e0327224a2eb9');
 INSERT INTO sy_pg VALUES ('0c000000000000b1', 'message', 'ps_message', 'message', 1),
  ('0c000000000000b2', 'format_masks', 'format_masks', 'format_masks', 1),
  ('0c000000000000b3', 'data_manipulation_rule', 'data_manipulation_rule', 'data_manipulation_rule', 1),

@@ -5,7 +5,7 @@ using System;
 /// </summary>
 public class PageIcons
 {
-    public static string strdefaulticon = "Images/default_icon.gif";
+    public static string strdefaulticon = "/Images/default_icon.gif";
 
     /// <summary>
     /// geticonsfrompageset: the icon's path, or the default icon

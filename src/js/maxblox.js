@@ -31,9 +31,9 @@ function required(ids, message) {
     return true;
 }
 
-// validateFields: a table and a name before the wizard moves on
+// validateFields: a table before the wizard moves on
 function validateFields() {
-    return required(['select_table'], 'Select the table from the list') && required(['name'], 'Enter the name');
+    return required(['select_table'], 'Select the table from the list');
 }
 
 // validateSelFields: a column, a condition and a value before a criterion is added
