@@ -51,3 +51,12 @@ function keydown() {
     var e = window.event;
     return !(e && e.keyCode == 13);
 }
+
+// The renderer starts a text area's text with its indent (tabs): take it off as the page loads,
+// so that it is not posted back as part of the text.
+document.addEventListener('DOMContentLoaded', function () {
+    var areas = document.getElementsByTagName('textarea');
+    for (var i = 0; i < areas.length; i++) {
+        areas[i].value = areas[i].value.replace(/^\t+/, '');
+    }
+});
