@@ -60,21 +60,20 @@ namespace ASP
             p_format_masks_name = TextBox("p_format_masks_name");
             RequiredFieldValidator1 = new RequiredFieldValidator { ID = "RequiredFieldValidator1", ControlToValidate = "p_format_masks_name", ErrorMessage = "Name is required", Display = ValidatorDisplay.Dynamic };
             ValidatorCalloutExtender1 = new AjaxControlToolkit.ValidatorCalloutExtender { ID = "ValidatorCalloutExtender1", TargetControlID = "RequiredFieldValidator1" };
-            tblmain.Rows.Add(Row(Cell(Text("Name")), Cell(p_format_masks_name, RequiredFieldValidator1, ValidatorCalloutExtender1)));
+            AddRow("Name", p_format_masks_name, RequiredFieldValidator1, ValidatorCalloutExtender1);
 
             p_format_masks_type = List("p_format_masks_type", "", "Number", "Date", "Time", "DateTime");
             p_format_masks_type.Items[0].Text = "--Select a Type--";
             RequiredFieldValidator2 = new RequiredFieldValidator { ID = "RequiredFieldValidator2", ControlToValidate = "p_format_masks_type", ErrorMessage = "Type is required", Display = ValidatorDisplay.Dynamic };
             ValidatorCalloutExtender2 = new AjaxControlToolkit.ValidatorCalloutExtender { ID = "ValidatorCalloutExtender2", TargetControlID = "RequiredFieldValidator2" };
             lbl_space_1 = new Label { ID = "lbl_space_1" };
-            tblmain.Rows.Add(Row(Cell(Text("Type")), Cell(p_format_masks_type, RequiredFieldValidator2, ValidatorCalloutExtender2, lbl_space_1)));
+            AddRow("Type", p_format_masks_type, RequiredFieldValidator2, ValidatorCalloutExtender2, lbl_space_1);
 
             p_format_masks_mask_string = TextBox("p_format_masks_mask_string");
             lbl_space_2 = new Label { ID = "lbl_space_2" };
-            tblmain.Rows.Add(Row(Cell(Text("Mask")), Cell(p_format_masks_mask_string, lbl_space_2)));
+            AddRow("Mask", p_format_masks_mask_string, lbl_space_2);
 
-            p_format_masks_tooltip_message = TextBox("p_format_masks_tooltip_message");
-            tblmain.Rows.Add(Row(Cell(Text("Tooltip Message")), Cell(p_format_masks_tooltip_message)));
+            p_format_masks_tooltip_message = TextBoxRow("Tooltip Message", "p_format_masks_tooltip_message");
 
             p_format_masks_owner_id_dd = new DropDownList { ID = "p_format_masks_owner_id_dd", Visible = false };
             txt_p_format_masks_owner_id = TextBox("txt_p_format_masks_owner_id");
@@ -83,33 +82,23 @@ namespace ASP
             tblmain.Rows.Add(Row(Cell(Text("Owner")), tdownerid));
 
             p_format_masks_message_validator_tip = List("p_format_masks_message_validator_tip", "True", "False");
-            tblmain.Rows.Add(Row(Cell(Text("Message Validator Tip")), Cell(p_format_masks_message_validator_tip)));
+            AddRow("Message Validator Tip", p_format_masks_message_validator_tip);
             p_format_masks_is_valid_empty = List("p_format_masks_is_valid_empty", "True", "False");
-            tblmain.Rows.Add(Row(Cell(Text("Is Valid Empty")), Cell(p_format_masks_is_valid_empty)));
+            AddRow("Is Valid Empty", p_format_masks_is_valid_empty);
 
-            p_format_masks_empty_value_message = TextBox("p_format_masks_empty_value_message");
-            tblmain.Rows.Add(Row(Cell(Text("Empty Value Message")), Cell(p_format_masks_empty_value_message)));
-            p_format_masks_empty_value_blurred_message = TextBox("p_format_masks_empty_value_blurred_message");
-            tblmain.Rows.Add(Row(Cell(Text("Empty Value Blurred Message")), Cell(p_format_masks_empty_value_blurred_message)));
-            p_format_masks_maximum_value = TextBox("p_format_masks_maximum_value");
-            tblmain.Rows.Add(Row(Cell(Text("Maximum Value")), Cell(p_format_masks_maximum_value)));
-            p_format_masks_maximum_value_message = TextBox("p_format_masks_maximum_value_message");
-            tblmain.Rows.Add(Row(Cell(Text("Maximum Value Message")), Cell(p_format_masks_maximum_value_message)));
-            p_format_masks_maximum_value_blurred_message = TextBox("p_format_masks_maximum_value_blurred_message");
-            tblmain.Rows.Add(Row(Cell(Text("Maximum Value Blurred Message")), Cell(p_format_masks_maximum_value_blurred_message)));
-            p_format_masks_minimum_value = TextBox("p_format_masks_minimum_value");
-            tblmain.Rows.Add(Row(Cell(Text("Minimum Value")), Cell(p_format_masks_minimum_value)));
-            p_format_masks_minimum_value_message = TextBox("p_format_masks_minimum_value_message");
-            tblmain.Rows.Add(Row(Cell(Text("Minimum Value Message")), Cell(p_format_masks_minimum_value_message)));
-            p_format_masks_minimum_value_blurred_message = TextBox("p_format_masks_minimum_value_blurred_message");
-            tblmain.Rows.Add(Row(Cell(Text("Minimum Value Blurred Message")), Cell(p_format_masks_minimum_value_blurred_message)));
-            p_format_masks_invalid_value_message = TextBox("p_format_masks_invalid_value_message");
-            tblmain.Rows.Add(Row(Cell(Text("Invalid Value Message")), Cell(p_format_masks_invalid_value_message)));
-            p_format_masks_invalid_value_blurred_message = TextBox("p_format_masks_invalid_value_blurred_message");
-            tblmain.Rows.Add(Row(Cell(Text("Invalid Value Blurred Message")), Cell(p_format_masks_invalid_value_blurred_message)));
+            p_format_masks_empty_value_message = TextBoxRow("Empty Value Message", "p_format_masks_empty_value_message");
+            p_format_masks_empty_value_blurred_message = TextBoxRow("Empty Value Blurred Message", "p_format_masks_empty_value_blurred_message");
+            p_format_masks_maximum_value = TextBoxRow("Maximum Value", "p_format_masks_maximum_value");
+            p_format_masks_maximum_value_message = TextBoxRow("Maximum Value Message", "p_format_masks_maximum_value_message");
+            p_format_masks_maximum_value_blurred_message = TextBoxRow("Maximum Value Blurred Message", "p_format_masks_maximum_value_blurred_message");
+            p_format_masks_minimum_value = TextBoxRow("Minimum Value", "p_format_masks_minimum_value");
+            p_format_masks_minimum_value_message = TextBoxRow("Minimum Value Message", "p_format_masks_minimum_value_message");
+            p_format_masks_minimum_value_blurred_message = TextBoxRow("Minimum Value Blurred Message", "p_format_masks_minimum_value_blurred_message");
+            p_format_masks_invalid_value_message = TextBoxRow("Invalid Value Message", "p_format_masks_invalid_value_message");
+            p_format_masks_invalid_value_blurred_message = TextBoxRow("Invalid Value Blurred Message", "p_format_masks_invalid_value_blurred_message");
 
             p_format_masks_clear_mask_blur = List("p_format_masks_clear_mask_blur", "True", "False");
-            tblmain.Rows.Add(Row(Cell(Text("Clear Mask On Blur")), Cell(p_format_masks_clear_mask_blur)));
+            AddRow("Clear Mask On Blur", p_format_masks_clear_mask_blur);
 
             btnSave = new HtmlInputSubmit { ID = "btnSave", Value = "Save" };
             btnUpdate = new HtmlInputSubmit { ID = "btnUpdate", Value = "Update" };
@@ -118,6 +107,18 @@ namespace ASP
             p_format_masks_prompt_character = new HiddenField { ID = "p_format_masks_prompt_character" };
             tblmain.Rows.Add(Row(Cell(), Cell(btnSave, btnUpdate, btnReset, p_format_masks_validation_expression, p_format_masks_prompt_character)));
             return tblmain;
+        }
+
+        private void AddRow(string label, params Control[] controls)
+        {
+            tblmain.Rows.Add(Row(Cell(Text(label)), Cell(controls)));
+        }
+
+        private TextBox TextBoxRow(string label, string id)
+        {
+            TextBox textBox = TextBox(id);
+            AddRow(label, textBox);
+            return textBox;
         }
 
         private static TextBox TextBox(string id)
