@@ -7,10 +7,10 @@ namespace MaxBlox.Tests
     {
         const string Page = "/DMR.aspx";
 
-        static Browser AtCriteriaStep(string user)
+        static Browser AtCriteriaStep(string user, string table = "1")
         {
             var browser = Browser.SignedIn(user, Page);
-            browser.Post("StartNextButton", new Dictionary<string, string> { ["select_table"] = "1", ["name"] = "Message titles", ["category"] = "1", [browser.NameOf("rbList")] = "rbList" });
+            browser.Post("StartNextButton", new Dictionary<string, string> { ["select_table"] = table, ["name"] = "Message titles", ["category"] = "1", [browser.NameOf("rbList")] = "rbList" });
             Assert.Contains("List Radio Option", browser.Html);
             browser.Post("StepNextButton");
             Assert.Contains("Step 2: Select records that fit this criteria:", browser.Html);
@@ -44,6 +44,11 @@ namespace MaxBlox.Tests
 
             browser.Post(null, new Dictionary<string, string> { ["Column_Name"] = "2", ["__EVENTTARGET"] = browser.NameOf("Column_Name") });
             Assert.Equal(new List<(string, string)> { ("0", "Select"), ("1", "Equal To"), ("2", "Greater Than"), ("3", "Less Than") }, browser.Options("cmbOperator"));
+
+            var masks = AtCriteriaStep("alice", "2");
+            Assert.Equal(new List<(string, string)> { ("0", "Select"), ("3", "name") }, masks.Options("Column_Name"));
+            masks.Post(null, new Dictionary<string, string> { ["Column_Name"] = "3", ["__EVENTTARGET"] = masks.NameOf("Column_Name") });
+            Assert.Equal(new List<(string, string)> { ("0", "Select"), ("1", "Equal To"), ("2", "Not Equal To") }, masks.Options("cmbOperator"));
 
             browser.Post("StepPreviousButton");
             Assert.Contains("List Radio Option", browser.Html);

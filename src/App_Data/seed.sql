@@ -76,6 +76,7 @@ INSERT INTO DMR_CATEGORY VALUES (1, 'Messages'), (2, 'Masks');
 INSERT INTO DMR_TABLE_COLUMN VALUES (1, 1, 'msg_title', 1), (2, 1, 'msg_id', 2), (3, 2, 'name', 1);
 INSERT INTO DMR_OPERATION1 VALUES ('', '1', 'Equal To', 1, 1), ('', '2', 'Not Equal To', 2, 1);
 INSERT INTO DMR_OPERATION2 VALUES ('', '1', 'Equal To', 1, 2), ('', '3', 'Greater Than', 2, 2), ('', '4', 'Less Than', 3, 2);
+INSERT INTO DMR_OPERATION3 VALUES ('', '1', 'Equal To', 1, 1), ('', '2', 'Not Equal To', 2, 1);
 
 INSERT INTO af_format_masks (af_row_id, format_masks_name, format_masks_type, format_masks_tooltip_message, format_masks_message_validator_tip, format_masks_is_valid_empty, format_masks_clear_mask_blur, format_masks_validation_expression, owner_id) VALUES
  (1, 'Zip code', 'Number', 'A zip code', 'True', 'False', 'True', '^[0-9]{5}$', 'org1'),
