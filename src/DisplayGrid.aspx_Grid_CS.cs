@@ -68,8 +68,7 @@ public class app_frame_message : System.Web.UI.Page, System.Web.SessionState.IRe
 
         //Check Edit Access (even if he tries via querystring)
         if (Request.QueryString["PK"] != null)
-            if (Request.QueryString["pgs_id"] != null)
-                if (!objsecurity.checkRecordAccess(Request.QueryString["PK"].ToString(),Request.QueryString["pgs_id"].ToString()))
+                if (!objsecurity.checkRecordAccess(Request.QueryString["PK"].ToString(),Request.QueryString["pgs_id"] ?? strPageSetId))
                 {
                     lbl_message.Text = wrapItAsMessage(@"<img src=""Images/info.gif"" alt=""""></img>&nbsp;You do not have sufficient access permission.",true);
                     tblcontrols.Visible = false;
@@ -380,7 +379,7 @@ objleditpage = null;
     protected void Page_PreInit(object sender, EventArgs e)
     {
         //Set the Theme
-        this.Theme = Session["Theme"].ToString();
+        this.Theme = Convert.ToString(Session["Theme"]);
         this.Title = "MaxBlox";
     }
 

@@ -73,6 +73,7 @@ namespace MaxBlox.Tests
             Assert.Equal("0|0", Db.Scalar("select (select count(*) from DMR_SELSET_MASTER_TEMP) || '|' || (select count(*) from DMR_CREATE_MASTER_TEMP)"));
             browser.Get("/messages.aspx?pgs_id=ps_message&mn=mn_message");
             Assert.DoesNotContain("value=\"alice\"", browser.Html);
+            Assert.StartsWith("/login.aspx", browser.Location);
         }
 
         [Fact]

@@ -91,6 +91,15 @@ namespace MaxBlox.Tests
             var browser = Browser.SignedIn("bob", Page + "&PK=e000000000001000");
             Assert.Contains("You do not have sufficient access permission.", browser.Html);
             Assert.Null(browser.Value("p_message_msg_title"));
+
+            browser.Get("/messages.aspx?mn=mn_message&PK=e000000000001000");
+            Assert.Contains("You do not have sufficient access permission.", browser.Html);
+
+            // a page set whose table has no owner column: the record count fails, which is no access
+            Db.Run("insert or ignore into sy_pg values ('0c000000000000b5', 'user', 'ps_user', 'user', 1)");
+            Db.Run("insert or ignore into sy_obj values ('0b000000000000a5', 'user', 'Users', 'sy_usr', 'e51e0327224a2eb9')");
+            browser.Get("/messages.aspx?pgs_id=ps_user&mn=mn_message&PK=e51e0327224a2eb9");
+            Assert.Contains("You do not have sufficient access permission.", browser.Html);
         }
     }
 }

@@ -40,7 +40,8 @@ public class security
     {
         if (UserRowId == AFAdminRowId)
             return true;
-        return hddb.GetColumnValue("select count(*) from sy_usr_rgt where user_afrowid=" + Quote(UserRowId) + " and object_id=" + Quote(objectid) + " and right_id=" + Quote(right)) != "0";
+        string count = hddb.GetColumnValue("select count(*) from sy_usr_rgt where user_afrowid=" + Quote(UserRowId) + " and object_id=" + Quote(objectid) + " and right_id=" + Quote(right));
+        return count != "0" && count != "";
     }
 
     /// <summary>
@@ -73,7 +74,8 @@ public class security
         string filter = (objfilter.QueryForAFAdmin() + " " + objfilter.QueryForCustodianFilter()).Trim();
         if (filter != "")
             sql = sql + " and (" + filter + ")";
-        return hddb.GetColumnValue(sql) != "0";
+        string count = hddb.GetColumnValue(sql);
+        return count != "0" && count != "";
     }
 
     /// <summary>
