@@ -74,6 +74,8 @@ namespace MaxBlox.Tests
             browser.Get("/messages.aspx?pgs_id=ps_message&mn=mn_message");
             Assert.DoesNotContain("value=\"alice\"", browser.Html);
             Assert.StartsWith("/login.aspx", browser.Location);
+            browser.Get("/format_masks.aspx?pgs_id=format_masks&mn=mn_format_masks");
+            Assert.StartsWith("/login.aspx", browser.Location);
         }
 
         [Fact]

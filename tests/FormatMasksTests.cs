@@ -23,6 +23,11 @@ namespace MaxBlox.Tests
             browser.Post("btnSave", new Dictionary<string, string> { ["p_format_masks_name"] = "Postcode", ["p_format_masks_type"] = "Number", ["p_format_masks_mask_string"] = "9999", ["txt_p_format_masks_owner_id"] = "alice" });
             Assert.Equal("/DisplayGrid.aspx?pgs_id=format_masks&mn=mn_format_masks", browser.Location);
             Assert.Equal("Number|9999|a11ce00000000001", Db.Scalar("select type || '|' || mask_string || '|' || owner_id from sy_format_masks where name = 'Postcode'"));
+
+            browser = Browser.SignedIn("admin", Page);
+            browser.Post("btnSave", new Dictionary<string, string> { ["p_format_masks_name"] = "Zip", ["p_format_masks_type"] = "Number", ["txt_p_format_masks_owner_id"] = "Smith & Sons" });
+            Assert.Contains("Data Insert not successful. Error:Invalid data for Owner :Smith &amp; Sons", browser.Html);
+            Assert.Equal("0", Db.Scalar("select count(*) from sy_format_masks where name = 'Zip'"));
         }
 
         [Fact]
@@ -78,6 +83,9 @@ namespace MaxBlox.Tests
             var record = Browser.SignedIn("bob", "/format_masks.aspx?pgs_id=format_masks&PK=f000000000000001");
             Assert.Contains("You do not have sufficient access permission.", record.Html);
             Assert.Null(record.Value("p_format_masks_name"));
+
+            record.Get("/format_masks.aspx?PK=f000000000000001");
+            Assert.Contains("You do not have sufficient access permission.", record.Html);
         }
 
         [Fact]

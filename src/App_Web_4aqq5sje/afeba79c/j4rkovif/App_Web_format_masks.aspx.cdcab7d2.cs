@@ -177,9 +177,9 @@ namespace ASP
                 }
             }
 
-            if (Request.QueryString["PK"] != null && Request.QueryString["pgs_id"] != null)
+            if (Request.QueryString["PK"] != null)
             {
-                if (!x.checkRecordAccess(Request.QueryString["PK"].ToString(), Request.QueryString["pgs_id"].ToString()))
+                if (!x.checkRecordAccess(Request.QueryString["PK"].ToString(), Request.QueryString["pgs_id"] ?? strPageSetId))
                 {
                     lbl_message.Text = wrapItAsMessage("<img src=\"Images/info.gif\" alt=\"\"></img>&nbsp;You do not have sufficient access permission.", true);
                     tblmain.Visible = false;
@@ -244,7 +244,7 @@ namespace ASP
 
             if (!IsPostBack)
             {
-                hfRequestURL.Value = "DisplayGrid.aspx?pgs_id=" + Request.QueryString["pgs_id"].ToString() + "&mn=" + Request.QueryString["mn"].ToString();
+                hfRequestURL.Value = "DisplayGrid.aspx?pgs_id=" + Request.QueryString["pgs_id"] + "&mn=" + Request.QueryString["mn"];
             }
         }
 
@@ -424,7 +424,8 @@ namespace ASP
 
         private bool SaveData()
         {
-            validateOwnerid();
+            if (!validateOwnerid())
+                return false;
             bool blnStatus = true;
             ScreenReader objScreen = new ScreenReader();
             dseInputInfo = objScreen.CaptureData(strPageSetId, this.frmObj, dsePageInfo, true);
@@ -447,7 +448,8 @@ namespace ASP
 
         private bool UpdateData()
         {
-            validateOwnerid();
+            if (!validateOwnerid())
+                return false;
             bool blnStatus = true;
             ScreenReader objScreen = new ScreenReader();
             dseInputInfo = objScreen.CaptureData(strPageSetId, this.frmObj, dsePageInfo, false);
@@ -472,7 +474,7 @@ namespace ASP
 
         protected void Page_PreInit(object sender, EventArgs e)
         {
-            this.Theme = Session["Theme"].ToString();
+            this.Theme = Convert.ToString(Session["Theme"]);
             this.Title = "MaxBlox";
 
         }
@@ -672,7 +674,8 @@ namespace ASP
             }
             if (!(varbytext))
             {
-                lbl_message.Text = wrapItAsMessage("<img src=\"Images/error.gif\" alt=\"Error\"></img>&nbsp; Error: Invalid data for Owner :" + txt_p_format_masks_owner_id.Text, true);
+                lbl_message.Text = wrapItAsMessage("<img src=\"Images/error.gif\" alt=\"Error\"></img>&nbsp; Error: Invalid data for Owner :" + HttpUtility.HtmlEncode(txt_p_format_masks_owner_id.Text), true);
+                strErrMessage = "Invalid data for Owner :" + txt_p_format_masks_owner_id.Text;
               
             }
 
