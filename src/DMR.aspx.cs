@@ -299,14 +299,15 @@ public partial class Default2 : System.Web.UI.Page
         cmdStr = "DELETE FROM DMR_UPDATESET_CONDITION_TEMP";
         dlib.RunSQLCommand(cmdStr);
 
+        int x = Convert.ToInt32(Session["documentaccess"]);
+        object userid = Session["userid"];
         foreach (string key in new System.Collections.ArrayList(Session.Keys))
             Session[key] = null;
         Session["cancel"] = "true";
 
-        int x = Convert.ToInt32(Session["documentaccess"]);
         if (x == 1 || x == 2)
         {
-            int a = Convert.ToInt32(Session["userid"]);
+            int a = Convert.ToInt32(userid);
             Response.Redirect("home.aspx?userid=" + a + "");
         }
     }
@@ -331,14 +332,15 @@ public partial class Default2 : System.Web.UI.Page
         cmdStr = "DELETE FROM DMR_CREATE_MASTER_TEMP";
         dlib.RunSQLCommand(cmdStr);
 
+        int x = Convert.ToInt32(Session["documentaccess"]);
+        object userid = Session["userid"];
         foreach (string key in new System.Collections.ArrayList(Session.Keys))
             Session[key] = null;
         Session["cancel"] = "true";
 
-        int x = Convert.ToInt32(Session["documentaccess"]);
         if (x == 1 || x == 2)
         {
-            int a = Convert.ToInt32(Session["userid"]);
+            int a = Convert.ToInt32(userid);
             Response.Redirect("home.aspx?userid=" + a + "");
         }
         else
@@ -595,7 +597,7 @@ public partial class Default2 : System.Web.UI.Page
             {
                
                 StringBuilder queryset = new StringBuilder();
-                queryset.Append("SELECT " + dlib.encode("VALUE") + " FROM " + dlib.encode("DMR_OPERATION1") + " WHERE " + dlib.encode("CATEGORY_NO") + " = (SELECT " + dlib.encode("CATEGORY_NO") + " FROM " + dlib.encode("DMR_TABLE_COLUMN") + " WHERE " + dlib.encode("COLUMN_NO") + "=" + cmbOperator.SelectedValue + ")");
+                queryset.Append("SELECT " + dlib.encode("VALUE") + " FROM " + dlib.encode("DMR_OPERATION1") + " WHERE " + dlib.encode("CATEGORY_NO") + " = (SELECT " + dlib.encode("CATEGORY_NO") + " FROM " + dlib.encode("DMR_TABLE_COLUMN") + " WHERE " + dlib.encode("COLUMN_NO") + "=" + Column_No + ")");
                 DataRow dr3 = dlib.ReturnDataRow(queryset.ToString());
                 cmbOperator.SelectedValue = dr3[0].ToString();
 
@@ -605,7 +607,7 @@ public partial class Default2 : System.Web.UI.Page
                 dsSEL.Tables[0].Rows.Add(cntsel, Column_Name1, cmbCondition.SelectedItem.Text, cmbValue.Text, selectoperator);
             }
 
-            bool b = updateSession(Session["dvSelSTORAGE"]);
+            bool b = updateSession(dsSEL.Tables[0].DefaultView);
 
             InitialGrid1();
             ViewState["condition"] = cmbCondition.SelectedValue;
@@ -802,7 +804,7 @@ public partial class Default2 : System.Web.UI.Page
             {
                 StringBuilder query;
                 int TableMasterNo = 0;
-                char CD = '|';
+                char CD = '\'';
                 DataRow drs;
                 if (ViewState["type"].ToString() == "UPDATE")
                 {
@@ -857,7 +859,7 @@ public partial class Default2 : System.Web.UI.Page
                         drs = dtt1.Rows[i];
                         TableMasterNo = Convert.ToInt32(drs[1]);
                         query = new StringBuilder();
-                        DataRow drt = dlib.ReturnDataRow("SELECT TABLE " + Return_tableno(ViewState["tab"].ToString()) + "," + CD + "M" + CD + "," + TableMasterNo + " AS TABLE_NAME ");
+                        DataRow drt = dlib.ReturnDataRow("DECLARE @table CHAR(255) EXEC GET_LOV " + Return_tableno(ViewState["tab"].ToString()) + "," + CD + "M" + CD + "," + TableMasterNo + ",@table OUTPUT SELECT @table AS TABLE_NAME ");
                         string tablename = drt[0].ToString();
                         DataRow dr2 = dlib.ReturnDataRow("SELECT MAX(" + dlib.encode(xdDMR.DMR_PICKLIST_NO) + ") FROM " + dlib.encode(xdDMR.DMR_PICKLIST_TABLE) + "");
                         int no = Convert.ToInt32(dr2[0]);
@@ -869,12 +871,12 @@ public partial class Default2 : System.Web.UI.Page
                             query.Append("WHERE [DMR_PICKLIST_MANUAL].[PICKLIST_NO]=");
                             query.Append("" + no + " ");
                             query.Append("AND [DMR_PICKLIST_MANUAL].[PRIMARY_KEY_NO]= ");
-                            query.Append("CAST(MDT MSN AS CHAR(255))) ");
+                            query.Append("CAST([MDT MSN] AS CHAR(255))) ");
                             query.Append("DELETE FROM [DMR_PICKLIST_MANUAL] ");
                             query.Append("WHERE ");
                             query.Append("NOT EXISTS (SELECT * FROM " + Return_tableno(ViewState["tab"].ToString()) + " WHERE ");
                             query.Append("[DMR_PICKLIST_MANUAL].[PRIMARY_KEY_NO]= ");
-                            query.Append("CAST(MDT MSN AS CHAR(255)) ");
+                            query.Append("CAST([MDT MSN] AS CHAR(255)) ");
                             query.Append("AND [DMR_PICKLIST_MANUAL].[PICKLIST_NO]=");
                             query.Append("" + no + ") ");
                         }
@@ -903,7 +905,15 @@ public partial class Default2 : System.Web.UI.Page
 
     string cmdStr;
     string flag_grid;
-    DataSet dsSEL = new DataSet();
+    DataSet dsSEL
+    {
+        get
+        {
+            if (Session["dsSEL"] == null)
+                Session["dsSEL"] = new DataSet();
+            return (DataSet)Session["dsSEL"];
+        }
+    }
 
     protected void SaveButton_Click(object sender, EventArgs e)
     {
