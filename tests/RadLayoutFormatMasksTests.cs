@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 namespace MaxBlox.Tests
@@ -14,6 +15,17 @@ namespace MaxBlox.Tests
             Assert.Contains(("org1", "Organization"), browser.Options("p_format_masks_owner_id_dd"));
             Assert.NotNull(browser.Value("btnSave"));
             Assert.Null(browser.Value("btnUpdate"));
+
+            // the owner list's connection goes back to the pool: new forms open no more database connections
+            int before = DatabaseConnections();
+            for (int i = 0; i < 5; i++) browser.Get(Page);
+            Assert.True(DatabaseConnections() - before < 5);
+        }
+
+        /// <summary>The open connections to the database port (14330, in src/web.config).</summary>
+        static int DatabaseConnections()
+        {
+            return System.IO.File.ReadAllLines("/proc/net/tcp").Count(line => line.Split(' ', System.StringSplitOptions.RemoveEmptyEntries)[2].EndsWith(":37FA"));
         }
 
         [Fact]

@@ -85,6 +85,8 @@ public partial class formatmasks : app_frame_help
         p_format_masks_owner_id_dd.DataValueField = "owner_id";
         p_format_masks_owner_id_dd.DataTextField = "obj_label";
         p_format_masks_owner_id_dd.DataBind();
+        reader.Close();
+        DB.closeConnection();
     }
     protected void btnSave_ServerClick(object sender, EventArgs e)
     {
