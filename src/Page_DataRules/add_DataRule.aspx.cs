@@ -481,7 +481,7 @@ public partial class Default2 : System.Web.UI.Page, IRequiresSessionState
         HDDatabase hdd = new HDDatabase();
         try
         {
-            string wfactions = "";
+            string wfactions = "'',";
             if (dtInput != null)
             {
                 foreach (DataRow dr in dtInput.Rows)
@@ -493,7 +493,7 @@ public partial class Default2 : System.Web.UI.Page, IRequiresSessionState
             }
 
             {
-                string sql = "select mem_id,mem_name from sy_acr_mem where acr_id = '1b8bcdd101823723' and mem_value1 = 'true' and mem_value1 not in (" + wfactions + ") order by mem_name";
+                string sql = "select mem_id,mem_name from sy_acr_mem where acr_id = '1b8bcdd101823723' and mem_value1 = 'true' and mem_id not in (" + wfactions + ") order by mem_name";
                 {
                     DataTable dtaction = hdd.GetDataTable(sql);
                     if (dtaction != null && dtaction.Rows.Count > 0)
