@@ -33,6 +33,13 @@ public class security
         return "'" + value.Replace("'", "''") + "'";
     }
 
+    // true when the count query finds rows; a count that fails (empty) is none
+    private bool Counted(string sql)
+    {
+        string count = hddb.GetColumnValue(sql);
+        return count != "0" && count != "";
+    }
+
     /// <summary>
     /// getObjectRightsForUser: true when the user holds the right (read, change_owner, ...) on the object
     /// </summary>
@@ -40,8 +47,7 @@ public class security
     {
         if (UserRowId == AFAdminRowId)
             return true;
-        string count = hddb.GetColumnValue("select count(*) from sy_usr_rgt where user_afrowid=" + Quote(UserRowId) + " and object_id=" + Quote(objectid) + " and right_id=" + Quote(right));
-        return count != "0" && count != "";
+        return Counted("select count(*) from sy_usr_rgt where user_afrowid=" + Quote(UserRowId) + " and object_id=" + Quote(objectid) + " and right_id=" + Quote(right));
     }
 
     /// <summary>
@@ -74,8 +80,7 @@ public class security
         string filter = (objfilter.QueryForAFAdmin() + " " + objfilter.QueryForCustodianFilter()).Trim();
         if (filter != "")
             sql = sql + " and (" + filter + ")";
-        string count = hddb.GetColumnValue(sql);
-        return count != "0" && count != "";
+        return Counted(sql);
     }
 
     /// <summary>
