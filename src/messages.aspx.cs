@@ -454,7 +454,7 @@ p_message_msg_title.Text="";
         }
     }//end of property
 
-    protected void p_help_help_title_TextChanged(object sender, EventArgs e)
+    protected void p_message_msg_title_TextChanged(object sender, EventArgs e)
     {
 
     }

@@ -73,7 +73,7 @@ namespace ASP
             p_message_msg_title.ApplyStyleSheetSkin(this);
             p_message_msg_title.ID = "p_message_msg_title";
             p_message_msg_title.Width = new Unit(250d, UnitType.Pixel);
-            p_message_msg_title.TextChanged += p_help_help_title_TextChanged;
+            p_message_msg_title.TextChanged += p_message_msg_title_TextChanged;
             tblcontrols.Rows.Add(Row(
                 Cell(null, Text(" \r\n        <span style=\"font-size: 10pt; font-family: Verdana\">Title&nbsp;</span>")),
                 Cell("width: 544px", Text(" \r\n        "), p_message_msg_title)));
