@@ -77,7 +77,7 @@ public partial class Default2 : System.Web.UI.Page
             if (rbAND.Checked == true)
             {
                 DataTable dt = (DataTable)Session["dvSelSTORAGE"];
-                int count = (int)dt.Rows.Count;
+                int count = dt.Rows.Count;
                 ViewState["count"] = count;
                 StringBuilder query = new StringBuilder();
                 DataRow dnews;
@@ -113,7 +113,7 @@ public partial class Default2 : System.Web.UI.Page
                 else
                 {
                     DataTable dt = (DataTable)Session["dvSelSTORAGE"];
-                    int count = (int)dt.Rows.Count;
+                    int count = dt.Rows.Count;
                     ViewState["count"] = count;
                     StringBuilder query = new StringBuilder();
                     DataRow dnews;
@@ -142,7 +142,7 @@ public partial class Default2 : System.Web.UI.Page
 
                     DataRow lnews;
                     DataTable dtnew = (DataTable)Session["Con_STORAGE"];
-                    int countnew = (int)dtnew.Rows.Count;
+                    int countnew = dtnew.Rows.Count;
 
                     StringBuilder queryset = new StringBuilder();
                     for (int j = 0; j < countnew; j++)
@@ -164,7 +164,7 @@ public partial class Default2 : System.Web.UI.Page
             StringBuilder query; DataRow dnews;
 
             DataTable dt = (DataTable)Session["dvSelSTORAGE"];
-            int count = (int)dt.Rows.Count;
+            int count = dt.Rows.Count;
             
             cmdStr = "DELETE FROM DMR_SELSET_MASTER_TEMP ";
             dlib.RunSQLCommand(cmdStr);
@@ -299,16 +299,16 @@ public partial class Default2 : System.Web.UI.Page
         cmdStr = "DELETE FROM DMR_UPDATESET_CONDITION_TEMP";
         dlib.RunSQLCommand(cmdStr);
 
-        int x = Convert.ToInt32(Session["documentaccess"]);
+        int documentaccess = Convert.ToInt32(Session["documentaccess"]);
         object userid = Session["userid"];
         foreach (string key in new System.Collections.ArrayList(Session.Keys))
             Session[key] = null;
         Session["cancel"] = "true";
 
-        if (x == 1 || x == 2)
+        if (documentaccess == 1 || documentaccess == 2)
         {
-            int a = Convert.ToInt32(userid);
-            Response.Redirect("home.aspx?userid=" + a + "");
+            int id = Convert.ToInt32(userid);
+            Response.Redirect("home.aspx?userid=" + id + "");
         }
     }
 
@@ -332,16 +332,16 @@ public partial class Default2 : System.Web.UI.Page
         cmdStr = "DELETE FROM DMR_CREATE_MASTER_TEMP";
         dlib.RunSQLCommand(cmdStr);
 
-        int x = Convert.ToInt32(Session["documentaccess"]);
+        int documentaccess = Convert.ToInt32(Session["documentaccess"]);
         object userid = Session["userid"];
         foreach (string key in new System.Collections.ArrayList(Session.Keys))
             Session[key] = null;
         Session["cancel"] = "true";
 
-        if (x == 1 || x == 2)
+        if (documentaccess == 1 || documentaccess == 2)
         {
-            int a = Convert.ToInt32(userid);
-            Response.Redirect("home.aspx?userid=" + a + "");
+            int id = Convert.ToInt32(userid);
+            Response.Redirect("home.aspx?userid=" + id + "");
         }
         else
             Response.Redirect("home.aspx");
@@ -459,7 +459,7 @@ public partial class Default2 : System.Web.UI.Page
     protected void txtUpdate_Grouping_TextChanged(Object sender, EventArgs e)
     {
         int open_cnt = 0; int close_cnt = 0;
-        string str = update_grouping.Text.ToString();
+        string str = update_grouping.Text;
         for (int i = 0; i < str.Length; i++)
         {
             if (char.ToString(str[i]) == "(")
@@ -607,7 +607,7 @@ public partial class Default2 : System.Web.UI.Page
                 dsSEL.Tables[0].Rows.Add(cntsel, Column_Name1, cmbCondition.SelectedItem.Text, cmbValue.Text, selectoperator);
             }
 
-            bool b = updateSession(dsSEL.Tables[0].DefaultView);
+            updateSession(dsSEL.Tables[0].DefaultView);
 
             InitialGrid1();
             ViewState["condition"] = cmbCondition.SelectedValue;
@@ -663,7 +663,7 @@ public partial class Default2 : System.Web.UI.Page
         btAdd.Enabled = false;
 
         if (Session["dvSelSTORAGE"] != null)
-        { gridSelect.DataSource = (DataTable)Session["dvSelSTORAGE"]; }
+        { gridSelect.DataSource = Session["dvSelSTORAGE"]; }
         else
         { gridSelect.DataSource = dsSEL; }
         gridSelect.DataBind();
@@ -691,7 +691,7 @@ public partial class Default2 : System.Web.UI.Page
     #region " Wizzard Step 3"
     protected void gridSet_OnRowDeleting(object sender, GridViewDeleteEventArgs e)
     {
-        gridSet.DataSource = (DataTable)Session["dvSelSTORAGE"];
+        gridSet.DataSource = Session["dvSelSTORAGE"];
 
         ViewState["r"] = e.RowIndex;
 
@@ -745,8 +745,7 @@ public partial class Default2 : System.Web.UI.Page
     protected bool updateSESSION()
     {
         bool b;
-        DataTable dt = new DataTable();
-        dt = (DataTable)(Session["dvSelSTORAGE"]);
+        DataTable dt = (DataTable)Session["dvSelSTORAGE"];
 
         if (Session["dvSelSTORAGE"] == null)
             Session["dvSelSTORAGE"] = new DataTable();
