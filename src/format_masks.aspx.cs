@@ -154,21 +154,21 @@ namespace ASP
         {
 
             putBreaksBeforeDIV();
-            security x = new security();
+            security objSecurity = new security();
             if (Session["userid"] == null)
             {
-                Response.Redirect(x.SessionExpiryURL);
+                Response.Redirect(objSecurity.SessionExpiryURL);
             }
 
             if (Session["userid"].ToString() == "")
             {
-                Response.Redirect(x.SessionExpiryURL);
+                Response.Redirect(objSecurity.SessionExpiryURL);
             }
 
             if (Request.QueryString["mn"] != null)
             {
 
-                if (!x.checkObjectMenuAccess(Request.QueryString["mn"]))
+                if (!objSecurity.checkObjectMenuAccess(Request.QueryString["mn"]))
                 {
                     lbl_message.Text = wrapItAsMessage("<img src=\"Images/info.gif\" alt=\"\"></img>&nbsp;You do not have sufficient access permission.", true);
                     tblmain.Visible = false;
@@ -179,7 +179,7 @@ namespace ASP
 
             if (Request.QueryString["PK"] != null)
             {
-                if (!x.checkRecordAccess(Request.QueryString["PK"].ToString(), Request.QueryString["pgs_id"] ?? strPageSetId))
+                if (!objSecurity.checkRecordAccess(Request.QueryString["PK"], Request.QueryString["pgs_id"] ?? strPageSetId))
                 {
                     lbl_message.Text = wrapItAsMessage("<img src=\"Images/info.gif\" alt=\"\"></img>&nbsp;You do not have sufficient access permission.", true);
                     tblmain.Visible = false;
@@ -200,7 +200,7 @@ namespace ASP
             {
                 loadOwneridDropDown();
             }
-            CheckForChangeOwner();;
+            CheckForChangeOwner();
             CheckEditOperation();
 
             if (!IsPostBack)
@@ -255,7 +255,7 @@ namespace ASP
                 string keyvalue = "";
                 if (Request.QueryString["PK"] != null)
                 {
-                    keyvalue = Request.QueryString["PK"].ToString();
+                    keyvalue = Request.QueryString["PK"];
                 }
                 if (keyvalue == "")
                 {
@@ -376,7 +376,7 @@ namespace ASP
                 bool blnEditMode = false;
                 if (Request.QueryString["PK"] != null)
                 {
-                    strpkVal = Request.QueryString["PK"].ToString();
+                    strpkVal = Request.QueryString["PK"];
                     blnEditMode = true;
                 }
 
@@ -608,7 +608,6 @@ namespace ASP
         {
 
             PageIcons pobj = new PageIcons();
-            HDDatabase hb = new HDDatabase();
             try
             {
 
@@ -617,7 +616,7 @@ namespace ASP
             catch (Exception e)
             {
                 LogWriter.WriteLog("Error :getpageicons() " + e.Message);
-                imgliteral.Text = "&nbsp;<img src =" + PageIcons.strdefaulticon.ToString() + "><img>&nbsp;"; ;
+                imgliteral.Text = "&nbsp;<img src =" + PageIcons.strdefaulticon + "><img>&nbsp;";
             }
             finally
             {
@@ -628,10 +627,6 @@ namespace ASP
 
         private void loadOwneridDropDown()
         {
-            HDDatabase objHDb = new HDDatabase();
-            
-            BindControl bobj = new BindControl();
-
             try
             {
 

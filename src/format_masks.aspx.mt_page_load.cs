@@ -8,10 +8,10 @@ namespace ASP
         protected void mt_page_load()
         {
             putBreaksBeforeDIV();
-            security x = new security();
+            security objSecurity = new security();
             if (Session["userid"] == null || Session["userid"].ToString() == "")
             {
-                Response.Redirect(x.SessionExpiryURL);
+                Response.Redirect(objSecurity.SessionExpiryURL);
             }
 
             if (!IsPostBack)
