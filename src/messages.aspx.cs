@@ -68,7 +68,7 @@ public class app_frame_message : System.Web.UI.Page, System.Web.SessionState.IRe
 
         //Check Edit Access (even if he tries via querystring)
         if (Request.QueryString["PK"] != null)
-                if (!objsecurity.checkRecordAccess(Request.QueryString["PK"].ToString(),Request.QueryString["pgs_id"] ?? strPageSetId))
+                if (!objsecurity.checkRecordAccess(Request.QueryString["PK"],Request.QueryString["pgs_id"] ?? strPageSetId))
                 {
                     lbl_message.Text = wrapItAsMessage(@"<img src=""Images/info.gif"" alt=""""></img>&nbsp;You do not have sufficient access permission.",true);
                     tblcontrols.Visible = false;
@@ -141,7 +141,7 @@ public class app_frame_message : System.Web.UI.Page, System.Web.SessionState.IRe
     {
         if (HttpContext.Current.Request.QueryString["VMODE"] != null)
         {
-            if (HttpContext.Current.Request.QueryString["VMODE"].ToString() == "1")
+            if (HttpContext.Current.Request.QueryString["VMODE"] == "1")
             {
                 DynamicDisplayI ddio = new DynamicDisplayI();
                 ddio.disableControls(this);
@@ -171,7 +171,7 @@ public class app_frame_message : System.Web.UI.Page, System.Web.SessionState.IRe
             string strAfrowid = "";
             if (Request.QueryString["PK"] != null)
             {
-                strAfrowid = Request.QueryString["PK"].ToString();
+                strAfrowid = Request.QueryString["PK"];
             }
 
             if (strAfrowid == "")
@@ -277,7 +277,7 @@ objleditpage = null;
         {
             if (Request.QueryString["PK"] != null)
             {
-                strMasterIdVal = Request.QueryString["PK"].ToString();
+                strMasterIdVal = Request.QueryString["PK"];
                 blnMasterActive = true;
             }
             if (blnMasterActive == true)

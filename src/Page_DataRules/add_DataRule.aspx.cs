@@ -70,13 +70,13 @@ public partial class Default2 : System.Web.UI.Page, IRequiresSessionState
             #region Logging
             if (Request.QueryString["mn"] != null)
             {
-                hdds.logMenuClick(Request.QueryString["mn"].ToString());
+                hdds.logMenuClick(Request.QueryString["mn"]);
             }
             #endregion
 
             if (Request.QueryString["PK"] != null && Request.QueryString["pgs_id"] != null)
             {
-                if (!hdds.checkRecordAccess(Request.QueryString["PK"].ToString(), Request.QueryString["pgs_id"].ToString()))
+                if (!hdds.checkRecordAccess(Request.QueryString["PK"], Request.QueryString["pgs_id"]))
                 {
                     lblMessage.Text = wrapItAsMessage("<img src=\"Images/info.gif\" alt=\"\"></img>&nbsp;You do not have sufficient access permission.", true);
                     wz_DMR.Visible = false;
@@ -101,7 +101,7 @@ public partial class Default2 : System.Web.UI.Page, IRequiresSessionState
             }
             if (Request.QueryString["pgs_id"] != null)
             {
-                strPageSetId = Request.QueryString["pgs_id"].ToString();
+                strPageSetId = Request.QueryString["pgs_id"];
             }
             string heading = hdds.hddb.GetColumnValue("sy_pgs", "pageset_name", "pageset_id='" + strPageSetId.Replace("'", "''") + "'");
             lblHeading.Text = "&nbsp;" + GetPageIcons(strPageSetId).Text + "&nbsp;<span style='vertical-align:bottom;'>" + heading + "</span>&nbsp;";
@@ -112,7 +112,7 @@ public partial class Default2 : System.Web.UI.Page, IRequiresSessionState
             if (IsPostBack == true)
             {
                 Session["Column_Name"] = Column_Name.SelectedItem.ToString();
-                Session["Column_Name"] = Column_Name.SelectedValue.ToString();
+                Session["Column_Name"] = Column_Name.SelectedValue;
             }
             if (!IsPostBack)
             {
@@ -176,7 +176,7 @@ public partial class Default2 : System.Web.UI.Page, IRequiresSessionState
         catch (Exception ex)
         {
             LogWriter.WriteLog("Error GetPageIcons:" + ex.Message);
-            ltrlPageIcons.Text = "&nbsp;<img src = " + PageIcons.strdefaulticon.ToString() + "></img>" + "&nbsp; ";
+            ltrlPageIcons.Text = "&nbsp;<img src = " + PageIcons.strdefaulticon + "></img>" + "&nbsp; ";
         }
         finally
         {
@@ -200,7 +200,7 @@ public partial class Default2 : System.Web.UI.Page, IRequiresSessionState
                 wz_DMR.ActiveStepIndex = 2;
                 Column_Name.Items.Clear();
                 cmbConditionSet.Items.Clear();
-                string objectid = select_table.SelectedValue.ToString();
+                string objectid = select_table.SelectedValue;
                 string whereClause = "select * from sy_pg_ctr where page_id=(select af_row_id from sy_pg where object_id=(select object_id from sy_obj where af_row_id='" + objectid.Replace("'", "''") + "'))";
                 dtCtrInfo = hdd.GetDataTable(whereClause, objectid);
                 Session["dtCtrInfo"] = dtCtrInfo;
@@ -236,7 +236,7 @@ public partial class Default2 : System.Web.UI.Page, IRequiresSessionState
                 cmbValue.Items.Clear(); return;
             }
             string strWhere = string.Empty;
-            DataRow[] dr = dtCtrInfo.Select("control_id='" + Column_Name.SelectedValue.ToString().Replace("'", "''") + "'");
+            DataRow[] dr = dtCtrInfo.Select("control_id='" + Column_Name.SelectedValue.Replace("'", "''") + "'");
             if (dr[0]["control_bind_id"].ToString() != null && dr[0]["control_bind_id"].ToString() != "")
             {
                 strWhere = "select * from sy_bnd where bind_id ='" + dr[0]["control_bind_id"].ToString().Replace("'", "''") + "'";
@@ -259,7 +259,7 @@ public partial class Default2 : System.Web.UI.Page, IRequiresSessionState
             }
             else
             {
-                strWhere = "select distinct " + Column_Name.SelectedValue.ToString() + " from " + hdd.GetColumnValue("select object_table from sy_obj where af_row_id='" + select_table.SelectedValue.ToString().Replace("'", "''") + "'");
+                strWhere = "select distinct " + Column_Name.SelectedValue + " from " + hdd.GetColumnValue("select object_table from sy_obj where af_row_id='" + select_table.SelectedValue.Replace("'", "''") + "'");
                 DataTable dtBinder = hdd.GetDataTable(strWhere);
                 if (dtBinder != null && dtBinder.Rows.Count > 0)
                 {
@@ -267,7 +267,7 @@ public partial class Default2 : System.Web.UI.Page, IRequiresSessionState
                     cmbValue.Items.Add((new ListItem("--Select a Value--", "")));
                     for (int j = 0; j < dtBinder.Rows.Count; j++)
                     {
-                        ListItem ct = new ListItem(dtBinder.Rows[j][Column_Name.SelectedValue.ToString()].ToString(), dtBinder.Rows[j][Column_Name.SelectedValue.ToString()].ToString());
+                        ListItem ct = new ListItem(dtBinder.Rows[j][Column_Name.SelectedValue].ToString(), dtBinder.Rows[j][Column_Name.SelectedValue].ToString());
                         cmbValue.Items.Add(ct);
                     }
                 }
@@ -317,7 +317,7 @@ public partial class Default2 : System.Web.UI.Page, IRequiresSessionState
         if (dseInputInfo.Tables[0] != null)
         {
             DataRow dr = dseInputInfo.Tables[0].NewRow();
-            dr["select_table"] = select_table.SelectedValue.ToString();
+            dr["select_table"] = select_table.SelectedValue;
             dr["name"] = name.Text;
             dr["description"] = description.Text;
             dr["update_grouping"] = update_grouping.Text;
@@ -573,8 +573,8 @@ public partial class Default2 : System.Web.UI.Page, IRequiresSessionState
             int cnt = gridSelect.Rows.Count + 1;
             dr["No"] = cnt; 
             dr["Column_Name"] = Column_Name.SelectedItem.ToString();
-            dr["Condition"] = cmbCondition.SelectedValue.ToString();
-            dr["Value"] = cmbValue.SelectedValue.ToString();
+            dr["Condition"] = cmbCondition.SelectedValue;
+            dr["Value"] = cmbValue.SelectedValue;
             if (rbOR.Checked == true)
             {
                 dr["Operator"] = "OR";
@@ -591,10 +591,6 @@ public partial class Default2 : System.Web.UI.Page, IRequiresSessionState
             gridSelect.Visible = true;
             gridSelect.DataSource = dt;
             gridSelect.DataBind();
-            
-
-            DataTable tblData = gridSelect.DataSource as DataTable;
-
         }
     }
     #endregion setInitialRow
@@ -634,10 +630,6 @@ public partial class Default2 : System.Web.UI.Page, IRequiresSessionState
             gridSet.Visible = true;
             gridSet.DataSource = dt1;
             gridSet.DataBind();
-            
-
-            DataTable tblData = gridSet.DataSource as DataTable;
-
         }
     }
     #endregion btAddSetInitialRow
